@@ -654,6 +654,16 @@ unsafe internal partial class Module1
     /// <summary>
     /// Turns a metadata token of this module into a callable function pointer.
     /// </summary>
+    /// <summary>
+    /// The module's constructor: runs the load path when lt is loaded.
+    /// </summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void ModuleConstructor()
+    { g.LanguageSupport support;
+        Module1.dse(&support);
+        try { Module1.dsg(&support); }
+        finally { Module1.dsf(&support); } }
+
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
     internal static delegate*<void *> dtb(delegate*<void *> methodToken) { System.IntPtr functionPointer; System.RuntimeMethodHandle methodHandle;
@@ -668,6 +678,13 @@ namespace lt {
 /// </summary>
 public unsafe class sha1_hash : System.IDisposable { private libtorrent.sha1_hash* hash_;
     private bool _disposed;
+
+    /// <summary>
+    /// Copies the 20 bytes into a block of its own, which Dispose frees.
+    /// </summary>
+    internal sha1_hash(libtorrent.sha1_hash* hash)
+    { hash_ = (libtorrent.sha1_hash*)Module1.@new(20u);
+        *hash_ = *hash; }
 
     internal libtorrent.sha1_hash* ptr()
     { return hash_; }

@@ -1,0 +1,148 @@
+// Stand-in for the C++/CLI runtime's start-up code that a mixed-mode lt module carries: the
+// start-up classes of namespace g, the module's start and exit state in Module1, its start stages
+// (dry), its exit lists' callbacks, its lock object, and msclr's string marshalling (cqf).
+// Not the maker's code; only what Module1 calls.
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Holds one GCHandle, stored as a pointer.
+/// </summary>
+internal unsafe struct abf
+{
+    private void* handle;
+}
+
+namespace g
+{
+    /// <summary>
+    /// Carries the message of the start stage that is running, in its abf.
+    /// </summary>
+    internal struct LanguageSupport
+    {
+        private abf message;
+    }
+
+    internal class ModuleLoadException : Exception
+    {
+        public ModuleLoadException(string message) : base(message) { }
+
+        public ModuleLoadException(string message, Exception innerException) : base(message, innerException) { }
+    }
+
+    internal class ModuleLoadExceptionHandlerException : ModuleLoadException
+    {
+        public ModuleLoadExceptionHandlerException(string message, Exception innerException, Exception nestedException) : base(message, innerException)
+        { NestedException = nestedException; }
+
+        public Exception NestedException { get; }
+    }
+
+    internal sealed class ModuleUninitializer
+    {
+        internal static readonly ModuleUninitializer _ModuleUninitializer = new ModuleUninitializer();
+
+        /// <summary>
+        /// The handler runs when the process exits.
+        /// </summary>
+        internal void AddHandler(EventHandler handler)
+        { AppDomain.CurrentDomain.ProcessExit += handler; }
+    }
+
+    internal static class Progress
+    {
+        internal enum State
+        {
+            Uninitialized
+        }
+    }
+
+    internal sealed class ThisModule { }
+}
+
+unsafe internal partial class Module1
+{
+    // Set once the module is loaded (bdx), and once its unload has begun (bdn); bei counts loads.
+    internal static int bdx, bdn, bei;
+    // Users of the lock object.
+    internal static int bey;
+    internal static bool bds, bef, beg, beh, beq;
+    internal static g.Progress.State bea, bdv, bed, bdq;
+    // The lock object's GCHandle.
+    internal static void* bex;
+    // The per-process exit list: encoded begin and end, capacity in entries.
+    internal static delegate*<void>* bev, bew;
+    internal static uint beu;
+    internal static delegate*<void>* __onexitbegin_app_domain, __onexitend_app_domain;
+    internal static uint __exit_list_size_app_domain;
+
+    internal static void dso(object value)
+    { Module1.bex = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer(); }
+
+    internal static object dsp()
+    { ValueType handle = Module1.dsm();
+        return handle == null ? null : ((GCHandle)handle).Target; }
+
+    internal static void dsq()
+    { GCHandle.FromIntPtr(new IntPtr(Module1.bex)).Free();
+        Module1.bex = null; }
+
+    /// <summary>
+    /// The module's start stages, in order; then the module counts as loaded and its managed start
+    /// as done.
+    /// </summary>
+    internal static void dry(g.LanguageSupport* support)
+    { Module1.drl(); Module1.drm(); Module1.drn(); Module1.dro(); Module1.drp(); Module1.drq(); Module1.drr();
+        Module1.drt(support);
+        Module1._initatexit_m();
+        Module1._initatexit_app_domain();
+        Module1.dnh(); Module1.dni(); Module1.dnj(); Module1.dnn(); Module1.dno(); Module1.dnp(); Module1.dnq();
+        Module1.doh(); Module1.doi(); Module1.doj();
+        Module1.drx(support);
+        Module1.bdx = 1;
+        Module1.bef = true; }
+
+    internal static void drk()
+    { Module1.drf(null); }
+
+    internal static void dsb()
+    { Module1.dsa(null); }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool drg()
+    { return true; }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool drh()
+    { return false; }
+
+    internal static void _app_exit_callback()
+    { Module1.RunExitList(ref Module1.__onexitbegin_app_domain, ref Module1.__onexitend_app_domain, ref Module1.__exit_list_size_app_domain); }
+
+    internal static void _exit_callback()
+    { Module1.RunExitList(ref Module1.bev, ref Module1.bew, ref Module1.beu); }
+
+    /// <summary>
+    /// Runs the functions of an exit list, last first, then frees the list and gives up its use of
+    /// the lock object. A list that is not set up, or already run, is left alone.
+    /// </summary>
+    private static void RunExitList(ref delegate*<void>* encodedBegin, ref delegate*<void>* encodedEnd, ref uint size)
+    { if (size == 0) return;
+        delegate*<void>* begin = (delegate*<void>*)Module1.DecodePointer(encodedBegin);
+        delegate*<void>* end = (delegate*<void>*)Module1.DecodePointer(encodedEnd);
+        try
+        { while (--end >= begin) (*end)(); }
+        finally
+        { Marshal.FreeHGlobal(new IntPtr(begin));
+            encodedBegin = encodedEnd = (delegate*<void>*)Module1.EncodePointer(null);
+            size = 0;
+            Module1.dsz(); } }
+
+    /// <summary>
+    /// A std::string as a string.
+    /// </summary>
+    internal static string cqf(std.dj* str)
+    { std.bx begin;
+        Module1.bmd(str, &begin);
+        return new string(*(sbyte**)&begin, 0, (int)Module1.dox(str)); }
+}
