@@ -9,7 +9,7 @@ public unsafe class LtTests
     /// Writes a 32-bit MSVC std::string at the given place, as the engine lays one out: under 16
     /// characters inline, else on a heap block that the caller frees.
     /// </summary>
-    static byte* WriteString(byte* at, string text)
+    internal static byte* WriteString(byte* at, string text)
     {
         byte* data = at;
         byte* heap = null;

@@ -1,0 +1,7 @@
+namespace Megaget
+{
+    public enum DownloadState
+    {
+        Queued
+    }
+}

@@ -1,0 +1,11 @@
+using System.Net;
+
+namespace Megaget
+{
+    /// <summary>
+    /// The web client that unrestrictors resolve links with.
+    /// </summary>
+    public class WebClientEx : WebClient
+    {
+    }
+}
