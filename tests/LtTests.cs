@@ -106,5 +106,6 @@ public unsafe class LtTests
         Module1.dsc(null, EventArgs.Empty);
         Assert.Equal(new[] { "process" }, calls);
         Assert.Null(Module1.dsp());
+        Assert.Equal(-1, RegisterForAppDomain(&First));
     }
 }

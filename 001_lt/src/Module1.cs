@@ -652,9 +652,6 @@ unsafe internal partial class Module1
     { return typeof(g.ThisModule).Module.ModuleHandle; }
 
     /// <summary>
-    /// Turns a metadata token of this module into a callable function pointer.
-    /// </summary>
-    /// <summary>
     /// The module's constructor: runs the load path when lt is loaded.
     /// </summary>
     [System.Runtime.CompilerServices.ModuleInitializer]
@@ -664,6 +661,9 @@ unsafe internal partial class Module1
         try { Module1.dsg(&support); }
         finally { Module1.dsf(&support); } }
 
+    /// <summary>
+    /// Turns a metadata token of this module into a callable function pointer.
+    /// </summary>
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
     internal static delegate*<void *> dtb(delegate*<void *> methodToken) { System.IntPtr functionPointer; System.RuntimeMethodHandle methodHandle;
