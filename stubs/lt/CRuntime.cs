@@ -7,9 +7,9 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Win32's GUID as laid out in memory: 16 bytes.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct _GUID
+internal unsafe struct _GUID
 {
+    private fixed byte bytes[16];
 }
 
 internal enum __enative_startup_state
