@@ -613,8 +613,8 @@ unsafe internal partial class Module1
                             if (512u < count) increment = 512u; else increment = count;
                             *__pexit_list_size = count + increment; }
                         catch (System.OutOfMemoryException)
-                        { System.IntPtr block = System.Runtime.InteropServices.Marshal.ReAllocHGlobal(new System.IntPtr((void*)begin), new System.IntPtr((int)(*__pexit_list_size * 4 + 8)));
-                            // This fallback asks for a much smaller reallocation. begin and end
+                        { System.IntPtr block = System.Runtime.InteropServices.Marshal.ReAllocHGlobal(new System.IntPtr((void*)begin), new System.IntPtr((int)(*__pexit_list_size * 4 + 16)));
+                            // This fallback asks only for the 4 more entries it records below. begin and end
                             // still hold their old addresses here, so their difference is the used
                             // size.
                             end = (delegate*<void> *)((byte*)block.ToPointer() + ((byte*)end - (byte*)begin));
