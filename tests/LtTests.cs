@@ -81,7 +81,7 @@ public unsafe class LtTests
     }
 
     [Fact]
-    public void LoadingLtStartsTheModuleAndDscUnloadsItOnce()
+    public void LoadingLtStartsTheModuleAndDomainUnloadRunsItOnce()
     {
         Assert.NotNull(Module1.dsp());
         Assert.Equal(32u, Module1.beu);
@@ -102,8 +102,8 @@ public unsafe class LtTests
         fixed (delegate*<void>** begin = &Module1.bev)
             Assert.Equal(0, Module1._atexit_helper(&AtProcessExit, size, end, begin));
         calls.Clear();
-        Module1.dsc(null, EventArgs.Empty);
-        Module1.dsc(null, EventArgs.Empty);
+        Module1.DomainUnload(null, EventArgs.Empty);
+        Module1.DomainUnload(null, EventArgs.Empty);
         Assert.Equal(new[] { "process" }, calls);
         Assert.Null(Module1.dsp());
         Assert.Equal(-1, RegisterForAppDomain(&First));

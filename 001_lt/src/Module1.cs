@@ -309,16 +309,16 @@ unsafe internal partial class Module1
         if (Module1.__native_dllmain_reason == uint.MaxValue) known = 0; else known = 1; if ((byte)known == 0) return true; int result;
         if (Module1.__native_dllmain_reason != 1u && Module1.__native_dllmain_reason != 0u) result = 1; else result = 0; return (byte)result != 0; }
 
-    internal static void dqz(System.Exception innerException, System.Exception nestedException)
+    internal static void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException)
     { throw new g.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException); }
 
-    internal static void dra(string errorMessage)
+    internal static void ThrowModuleLoadException(string errorMessage)
     { throw new g.ModuleLoadException(errorMessage); }
 
-    internal static void dra(string errorMessage, System.Exception innerException)
+    internal static void ThrowModuleLoadException(string errorMessage, System.Exception innerException)
     { throw new g.ModuleLoadException(errorMessage, innerException); }
 
-    internal static void drb(System.EventHandler handler)
+    internal static void AddUninitializeHandler(System.EventHandler handler)
     { g.ModuleUninitializer._ModuleUninitializer.AddHandler(handler); }
 
     /// <summary>
@@ -331,7 +331,7 @@ unsafe internal partial class Module1
         return new System.Guid(*(uint*)bytes, *(ushort*)(bytes + 4), *(ushort*)(bytes + 6), bytes[8], bytes[9], bytes[10], bytes[11], bytes[12], bytes[13], bytes[14], bytes[15]); }
 
     [System.Security.SecuritySafeCritical]
-    internal static int drf(void * cookie)
+    internal static int DoNothing(void * cookie)
     { System.GC.KeepAlive((object)int.MaxValue); return 0; }
 
     /// <summary>
@@ -341,17 +341,17 @@ unsafe internal partial class Module1
     [System.Security.SecuritySafeCritical]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool dri() { int result;
-        if (Module1.drg() && !Module1.bef || Module1.drh() && !Module1.beh && Module1.__native_startup_state == __enative_startup_state.__uninitialized) result = 1; else result = 0; return (byte)result != 0; }
+        if (Module1.drg() && !Module1.InitializedPerProcess || Module1.drh() && !Module1.InitializedNative && Module1.__native_startup_state == __enative_startup_state.__uninitialized) result = 1; else result = 0; return (byte)result != 0; }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool drj()
     { return Module1.beg; }
 
     internal static void drl()
-    { Module1.bdx = 0; }
+    { Module1.ModuleLoaded = 0; }
 
     internal static void drm()
-    { Module1.bdn = 0; }
+    { Module1.UnloadStarted = 0; }
 
     internal static void drn()
     { Module1.bds = false; }
@@ -369,67 +369,67 @@ unsafe internal partial class Module1
     { Module1.bdq = g.Progress.State.Uninitialized; }
 
     [System.Security.SecurityCritical]
-    internal static void drt(g.LanguageSupport * support)
-    { Module1.dsj((abf*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n"); Module1.drk(); }
+    internal static void InitializeDefaultAppDomain(g.LanguageSupport * support)
+    { Module1.SetRootTarget((gcroot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n"); Module1.InitializeDefaultDomain(); }
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static void drx(g.LanguageSupport * support)
-    { Module1.dsj((abf*)support, "The C++ module failed to load during registration for the unload events.\n"); Module1.drb(new System.EventHandler(Module1.dsc)); }
+    internal static void InitializeUninitializer(g.LanguageSupport * support)
+    { Module1.SetRootTarget((gcroot*)support, "The C++ module failed to load during registration for the unload events.\n"); Module1.AddUninitializeHandler(new System.EventHandler(Module1.DomainUnload)); }
 
     [System.Security.SecurityCritical]
-    internal static void drz()
+    internal static void UninitializeAppDomain()
     { Module1._app_exit_callback(); }
 
     /// <summary>
-    /// Shutdown: exit callbacks first, then the C runtime is torn down only if beq was set. The
+    /// Shutdown: exit callbacks first, then the C runtime is torn down only if NativeStartedByModule was set. The
     /// startup state returns to uninitialized so a later start can run again.
     /// </summary>
     [System.Security.SecurityCritical]
-    internal static int dsa(void * cookie)
+    internal static int UninitializeDefaultDomainCallback(void * cookie)
     { Module1._exit_callback();
-        Module1.bef = false;
-        if (Module1.beq) { Module1._cexit(); Module1.__native_startup_state = __enative_startup_state.__uninitialized; Module1.beq = false; }
-        Module1.beh = false;
+        Module1.InitializedPerProcess = false;
+        if (Module1.NativeStartedByModule) { Module1._cexit(); Module1.__native_startup_state = __enative_startup_state.__uninitialized; Module1.NativeStartedByModule = false; }
+        Module1.InitializedNative = false;
         return 0; }
 
     /// <summary>
-    /// Runs on unload at most once. The exchange on bdn lets only the first caller in, and only
-    /// when bdx is nonzero.
+    /// Runs on unload at most once. The exchange on UnloadStarted lets only the first caller in, and only
+    /// when ModuleLoaded is nonzero.
     /// </summary>
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Security.SecurityCritical]
     [System.Runtime.ConstrainedExecution.PrePrepareMethod]
-    internal static void dsc(object source, System.EventArgs arguments)
-    { if (Module1.bdx != 0 && System.Threading.Interlocked.Exchange(ref Module1.bdn, 1) == 0)
-        { bool fs = System.Threading.Interlocked.Decrement(ref Module1.bei) == 0;
-            // The exit callbacks run before dsb, and dsb runs only for the caller whose decrement
-            // brought bei to zero.
-            Module1.drz();
-            if (fs) { Module1.dsb(); } } }
+    internal static void DomainUnload(object source, System.EventArgs arguments)
+    { if (Module1.ModuleLoaded != 0 && System.Threading.Interlocked.Exchange(ref Module1.UnloadStarted, 1) == 0)
+        { bool lastUnload = System.Threading.Interlocked.Decrement(ref Module1.LoadCount) == 0;
+            // The exit callbacks run before UninitializeDefaultDomain, which runs only for the caller
+            // whose decrement brought LoadCount to zero.
+            Module1.UninitializeAppDomain();
+            if (lastUnload) { Module1.UninitializeDefaultDomain(); } } }
 
     /// <summary>
-    /// Undoes the bei increment after a failed load. A second failure during cleanup is thrown
+    /// Undoes the LoadCount increment after a failed load. A second failure during cleanup is thrown
     /// together with the first.
     /// </summary>
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void dsd(g.LanguageSupport * support, System.Exception innerException)
+    internal static void CleanupFailedLoad(g.LanguageSupport * support, System.Exception innerException)
     { try
-        { bool fs = System.Threading.Interlocked.Decrement(ref Module1.bei) == 0; Module1.drz();
-            if (fs) { Module1.dsb(); } }
-        catch (System.Exception nestedException) { Module1.dqz(innerException, nestedException); }
-        catch { Module1.dqz(innerException, null); } }
+        { bool lastUnload = System.Threading.Interlocked.Decrement(ref Module1.LoadCount) == 0; Module1.UninitializeAppDomain();
+            if (lastUnload) { Module1.UninitializeDefaultDomain(); } }
+        catch (System.Exception nestedException) { Module1.ThrowNestedModuleLoadException(innerException, nestedException); }
+        catch { Module1.ThrowNestedModuleLoadException(innerException, null); } }
 
     [System.Security.SecurityCritical]
-    internal static g.LanguageSupport * dse(g.LanguageSupport * support)
-    { Module1.dsh((abf*)support);
+    internal static g.LanguageSupport * CreateLanguageSupport(g.LanguageSupport * support)
+    { Module1.AllocateRoot((gcroot*)support);
         return support; }
 
     [System.Security.SecurityCritical]
-    internal static void dsf(g.LanguageSupport * support)
-    { Module1.dsi((abf*)support); }
+    internal static void DestroyLanguageSupport(g.LanguageSupport * support)
+    { Module1.FreeRoot((gcroot*)support); }
 
     /// <summary>
     /// Main load path. The message in the handle is set before each stage, so a failure reports the
@@ -438,28 +438,28 @@ unsafe internal partial class Module1
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void dsg(g.LanguageSupport * support)
-    { bool fs = false;
+    internal static void InitializeLanguageSupport(g.LanguageSupport * support)
+    { bool counted = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
-        { Module1.dsj((abf*)support, "The C++ module failed to load.\n");
-            // The increment and the setting of fs sit in a finally inside a constrained region, so
-            // both happen or neither does. The catch blocks rely on fs to know whether bei must be
+        { Module1.SetRootTarget((gcroot*)support, "The C++ module failed to load.\n");
+            // The increment and the setting of counted sit in a finally inside a constrained region, so
+            // both happen or neither does. The catch blocks rely on counted to know whether LoadCount must be
             // undone.
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions(); try { }
-            finally { System.Threading.Interlocked.Increment(ref Module1.bei); fs = true; }
+            finally { System.Threading.Interlocked.Increment(ref Module1.LoadCount); counted = true; }
             // A failure from here on is rethrown as ModuleLoadException carrying the stored
             // message.
-            Module1.dry(support); }
-        catch (System.Exception exception) { if (fs) Module1.dsd(support, exception); Module1.dra(Module1.dsk((abf*)support), exception); }
-        catch { if (fs) Module1.dsd(support, null); Module1.dra(Module1.dsk((abf*)support), null); } }
+            Module1.InitializeModule(support); }
+        catch (System.Exception exception) { if (counted) Module1.CleanupFailedLoad(support, exception); Module1.ThrowModuleLoadException(Module1.GetRootString((gcroot*)support), exception); }
+        catch { if (counted) Module1.CleanupFailedLoad(support, null); Module1.ThrowModuleLoadException(Module1.GetRootString((gcroot*)support), null); } }
 
     /// <summary>
     /// Allocates a GCHandle with no target and stores its raw value in the first word of root.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static abf * dsh(abf * root)
+    internal static gcroot * AllocateRoot(gcroot * root)
     { System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(void**)root = handle.ToPointer();
         return root; }
@@ -469,7 +469,7 @@ unsafe internal partial class Module1
     /// </summary>
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static void dsi(abf * root)
+    internal static void FreeRoot(gcroot * root)
     { System.IntPtr pointer = new System.IntPtr(*(void**)root); System.Runtime.InteropServices.GCHandle gcHandle;
         gcHandle = (System.Runtime.InteropServices.GCHandle)pointer;
         gcHandle.Free();
@@ -480,7 +480,7 @@ unsafe internal partial class Module1
     /// </summary>
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static abf * dsj(abf * root, string t)
+    internal static gcroot * SetRootTarget(gcroot * root, string t)
     { System.IntPtr pointer = new System.IntPtr(*(void**)root); System.Runtime.InteropServices.GCHandle gcHandle;
         gcHandle = (System.Runtime.InteropServices.GCHandle)pointer;
         gcHandle.Target = t;
@@ -490,7 +490,7 @@ unsafe internal partial class Module1
     /// The target must be a string, since the cast throws otherwise.
     /// </summary>
     [System.Security.SecuritySafeCritical]
-    internal static string dsk(abf * root)
+    internal static string GetRootString(gcroot * root)
     { System.IntPtr pointer = new System.IntPtr(*(void**)root); System.Runtime.InteropServices.GCHandle gcHandle;
         gcHandle = (System.Runtime.InteropServices.GCHandle)pointer;
         return ((string)gcHandle.Target); }
@@ -657,9 +657,9 @@ unsafe internal partial class Module1
     [System.Runtime.CompilerServices.ModuleInitializer]
     internal static void ModuleConstructor()
     { g.LanguageSupport support;
-        Module1.dse(&support);
-        try { Module1.dsg(&support); }
-        finally { Module1.dsf(&support); } }
+        Module1.CreateLanguageSupport(&support);
+        try { Module1.InitializeLanguageSupport(&support); }
+        finally { Module1.DestroyLanguageSupport(&support); } }
 
     /// <summary>
     /// Turns a metadata token of this module into a callable function pointer.

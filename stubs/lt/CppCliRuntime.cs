@@ -1,6 +1,7 @@
 // Stand-in for the C++/CLI runtime's start-up code that a mixed-mode lt module carries: the
 // start-up classes of namespace g, the module's start and exit state in Module1, its start stages
-// (dry), its exit lists' callbacks, its lock object, and msclr's string marshalling (cqf).
+// (InitializeModule), its exit lists' callbacks, its lock object, and msclr's string marshalling
+// (cqf).
 // Not the maker's code; only what Module1 calls.
 using System;
 using System.Runtime.InteropServices;
@@ -8,7 +9,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Holds one GCHandle, stored as a pointer.
 /// </summary>
-internal unsafe struct abf
+internal unsafe struct gcroot
 {
     private void* handle;
 }
@@ -16,11 +17,11 @@ internal unsafe struct abf
 namespace g
 {
     /// <summary>
-    /// Carries the message of the start stage that is running, in its abf.
+    /// Carries the message of the start stage that is running, in its gcroot.
     /// </summary>
     internal struct LanguageSupport
     {
-        private abf message;
+        private gcroot message;
     }
 
     internal class ModuleLoadException : Exception
@@ -62,11 +63,11 @@ namespace g
 
 unsafe internal partial class Module1
 {
-    // Set once the module is loaded (bdx), and once its unload has begun (bdn); bei counts loads.
-    internal static int bdx, bdn, bei;
+    // Set once the module is loaded, and once its unload has begun; LoadCount counts loads.
+    internal static int ModuleLoaded, UnloadStarted, LoadCount;
     // Users of the lock object.
     internal static int bey;
-    internal static bool bds, bef, beg, beh, beq;
+    internal static bool bds, InitializedPerProcess, beg, InitializedNative, NativeStartedByModule;
     internal static g.Progress.State bea, bdv, bed, bdq;
     // The lock object's GCHandle.
     internal static void* bex;
@@ -91,22 +92,22 @@ unsafe internal partial class Module1
     /// The module's start stages, in order; then the module counts as loaded and its managed start
     /// as done.
     /// </summary>
-    internal static void dry(g.LanguageSupport* support)
+    internal static void InitializeModule(g.LanguageSupport* support)
     { Module1.drl(); Module1.drm(); Module1.drn(); Module1.dro(); Module1.drp(); Module1.drq(); Module1.drr();
-        Module1.drt(support);
+        Module1.InitializeDefaultAppDomain(support);
         Module1._initatexit_m();
         Module1._initatexit_app_domain();
         Module1.dnh(); Module1.dni(); Module1.dnj(); Module1.dnn(); Module1.dno(); Module1.dnp(); Module1.dnq();
         Module1.doh(); Module1.doi(); Module1.doj();
-        Module1.drx(support);
-        Module1.bdx = 1;
-        Module1.bef = true; }
+        Module1.InitializeUninitializer(support);
+        Module1.ModuleLoaded = 1;
+        Module1.InitializedPerProcess = true; }
 
-    internal static void drk()
-    { Module1.drf(null); }
+    internal static void InitializeDefaultDomain()
+    { Module1.DoNothing(null); }
 
-    internal static void dsb()
-    { Module1.dsa(null); }
+    internal static void UninitializeDefaultDomain()
+    { Module1.UninitializeDefaultDomainCallback(null); }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool drg()
