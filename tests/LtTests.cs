@@ -83,8 +83,8 @@ public unsafe class LtTests
     [Fact]
     public void LoadingLtStartsTheModuleAndDomainUnloadRunsItOnce()
     {
-        Assert.NotNull(Module1.dsp());
-        Assert.Equal(32u, Module1.beu);
+        Assert.NotNull(Module1.GetLockObject());
+        Assert.Equal(32u, Module1.__exit_list_size);
         Assert.Equal(32u, Module1.__exit_list_size_app_domain);
 
         Assert.Equal(-1, RegisterForAppDomain(null));
@@ -97,15 +97,15 @@ public unsafe class LtTests
         Assert.Equal("later", calls[0]);
         Assert.Equal("first", calls[32]);
 
-        fixed (uint* size = &Module1.beu)
-        fixed (delegate*<void>** end = &Module1.bew)
-        fixed (delegate*<void>** begin = &Module1.bev)
+        fixed (uint* size = &Module1.__exit_list_size)
+        fixed (delegate*<void>** end = &Module1.__onexitend_m)
+        fixed (delegate*<void>** begin = &Module1.__onexitbegin_m)
             Assert.Equal(0, Module1._atexit_helper(&AtProcessExit, size, end, begin));
         calls.Clear();
         Module1.DomainUnload(null, EventArgs.Empty);
         Module1.DomainUnload(null, EventArgs.Empty);
         Assert.Equal(new[] { "process" }, calls);
-        Assert.Null(Module1.dsp());
+        Assert.Null(Module1.GetLockObject());
         Assert.Equal(-1, RegisterForAppDomain(&First));
     }
 }

@@ -497,22 +497,22 @@ unsafe internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static System.ValueType dsm()
-    { if (Module1.bex != null) { System.IntPtr pointer = new System.IntPtr(Module1.bex);
+    internal static System.ValueType GetLockHandle()
+    { if (Module1.LockHandle != null) { System.IntPtr pointer = new System.IntPtr(Module1.LockHandle);
             return System.Runtime.InteropServices.GCHandle.FromIntPtr(pointer); }
         return null; }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void dsn(object value)
-    { Module1.bex = null;
-        Module1.dso(value); }
+    internal static void SetLockObject(object value)
+    { Module1.LockHandle = null;
+        Module1.AllocateLockHandle(value); }
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool dsr() { int present;
-        if (Module1.dsp() == null) present = 0; else present = 1; return (byte)present != 0; }
+    internal static bool LockObjectExists()
+    { return Module1.GetLockObject() != null; }
 
     /// <summary>
     /// Counts users of the lock object. The first user creates the object and restarts the count at
@@ -520,38 +520,38 @@ unsafe internal partial class Module1
     /// </summary>
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static void dss()
-    { if (!Module1.dsr()) { Module1.dsn(new object());
-            Module1.bey = 0; }
-        Module1.bey++; }
+    internal static void AddLockUser()
+    { if (!Module1.LockObjectExists()) { Module1.SetLockObject(new object());
+            Module1.LockUserCount = 0; }
+        Module1.LockUserCount++; }
 
     /// <summary>
-    /// The user whose decrement brings the count to zero releases the object through dsq.
+    /// The user whose decrement brings the count to zero releases the object through FreeLockHandle.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void dst()
-    { Module1.bey--;
-        if (Module1.bey == 0) Module1.dsq(); }
+    internal static void RemoveLockUser()
+    { Module1.LockUserCount--;
+        if (Module1.LockUserCount == 0) Module1.FreeLockHandle(); }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void dsu()
-    { System.Threading.Monitor.Enter(Module1.dsp()); }
+    internal static void EnterLock()
+    { System.Threading.Monitor.Enter(Module1.GetLockObject()); }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void dsv()
-    { System.Threading.Monitor.Exit(Module1.dsp()); }
+    internal static void ExitLock()
+    { System.Threading.Monitor.Exit(Module1.GetLockObject()); }
 
     /// <summary>
-    /// Enters the monitor only if the lock object exists. A true result must be matched by dsx.
+    /// Enters the monitor only if the lock object exists. A true result must be matched by TryExitLock.
     /// </summary>
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool dsw() { bool locked = false;
-        if (Module1.dsr()) { Module1.dsu();
+    internal static bool TryEnterLock() { bool locked = false;
+        if (Module1.LockObjectExists()) { Module1.EnterLock();
             locked = true; } return locked; }
 
     /// <summary>
@@ -560,20 +560,20 @@ unsafe internal partial class Module1
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool dsx() { bool unlocked = false;
-        if (Module1.dsr()) { Module1.dsv();
+    internal static bool TryExitLock() { bool unlocked = false;
+        if (Module1.LockObjectExists()) { Module1.ExitLock();
             unlocked = true; } return unlocked; }
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool dsy()
-    { Module1.dss(); return Module1.dsr(); }
+    internal static bool InitializeLock()
+    { Module1.AddLockUser(); return Module1.LockObjectExists(); }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void dsz()
-    { Module1.dst(); }
+    internal static void ReleaseLock()
+    { Module1.RemoveLockUser(); }
 
     /// <summary>
     /// Appends func to an exit list kept as encoded begin and end pointers, with a capacity counted
@@ -586,7 +586,7 @@ unsafe internal partial class Module1
         if (func == null) return -1;
         // The append happens only if the lock object exists. If it does not, nothing is recorded
         // and -1 is returned.
-        if (Module1.dsw())
+        if (Module1.TryEnterLock())
         { try
             { try
                 { delegate*<void> * begin = (delegate*<void> *)Module1.DecodePointer(*__ponexitbegin_e);
@@ -627,7 +627,7 @@ unsafe internal partial class Module1
                     *__ponexitend_e = (delegate*<void> *)Module1.EncodePointer((void*)end); }
                 catch (System.OutOfMemoryException) { } }
             finally
-            { Module1.dsx(); } }
+            { Module1.TryExitLock(); } }
         int result;
         // registered stays null on a refused function, a missing lock or an out-of-memory failure.
         if (registered == null) result = -1; else result = 0;
@@ -639,13 +639,13 @@ unsafe internal partial class Module1
     { int result = 0;
         // 128 bytes hold 32 entries of 4 bytes. The end starts equal to begin, so the list is
         // empty. Returns 1 only when the lock was set up.
-        if (Module1.dsy()) { System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128); Module1.bev = (delegate*<void> *)Module1.EncodePointer(block.ToPointer()); Module1.bew = Module1.bev; Module1.beu = 32u; result = 1; }
+        if (Module1.InitializeLock()) { System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128); Module1.__onexitbegin_m = (delegate*<void> *)Module1.EncodePointer(block.ToPointer()); Module1.__onexitend_m = Module1.__onexitbegin_m; Module1.__exit_list_size = 32u; result = 1; }
         return result; }
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
     internal static int _initatexit_app_domain()
-    { if (Module1.dsy()) { System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128); Module1.__onexitbegin_app_domain = (delegate*<void> *)Module1.EncodePointer(block.ToPointer()); Module1.__onexitend_app_domain = Module1.__onexitbegin_app_domain; Module1.__exit_list_size_app_domain = 32u; } return 1; }
+    { if (Module1.InitializeLock()) { System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128); Module1.__onexitbegin_app_domain = (delegate*<void> *)Module1.EncodePointer(block.ToPointer()); Module1.__onexitend_app_domain = Module1.__onexitbegin_app_domain; Module1.__exit_list_size_app_domain = 32u; } return 1; }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static System.ModuleHandle dta()

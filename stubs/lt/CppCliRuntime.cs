@@ -66,27 +66,27 @@ unsafe internal partial class Module1
     // Set once the module is loaded, and once its unload has begun; LoadCount counts loads.
     internal static int ModuleLoaded, UnloadStarted, LoadCount;
     // Users of the lock object.
-    internal static int bey;
+    internal static int LockUserCount;
     internal static bool bds, InitializedPerProcess, beg, InitializedNative, NativeStartedByModule;
     internal static g.Progress.State bea, bdv, bed, bdq;
     // The lock object's GCHandle.
-    internal static void* bex;
+    internal static void* LockHandle;
     // The per-process exit list: encoded begin and end, capacity in entries.
-    internal static delegate*<void>* bev, bew;
-    internal static uint beu;
+    internal static delegate*<void>* __onexitbegin_m, __onexitend_m;
+    internal static uint __exit_list_size;
     internal static delegate*<void>* __onexitbegin_app_domain, __onexitend_app_domain;
     internal static uint __exit_list_size_app_domain;
 
-    internal static void dso(object value)
-    { Module1.bex = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer(); }
+    internal static void AllocateLockHandle(object value)
+    { Module1.LockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer(); }
 
-    internal static object dsp()
-    { ValueType handle = Module1.dsm();
+    internal static object GetLockObject()
+    { ValueType handle = Module1.GetLockHandle();
         return handle == null ? null : ((GCHandle)handle).Target; }
 
-    internal static void dsq()
-    { GCHandle.FromIntPtr(new IntPtr(Module1.bex)).Free();
-        Module1.bex = null; }
+    internal static void FreeLockHandle()
+    { GCHandle.FromIntPtr(new IntPtr(Module1.LockHandle)).Free();
+        Module1.LockHandle = null; }
 
     /// <summary>
     /// The module's start stages, in order; then the module counts as loaded and its managed start
@@ -121,7 +121,7 @@ unsafe internal partial class Module1
     { Module1.RunExitList(ref Module1.__onexitbegin_app_domain, ref Module1.__onexitend_app_domain, ref Module1.__exit_list_size_app_domain); }
 
     internal static void _exit_callback()
-    { Module1.RunExitList(ref Module1.bev, ref Module1.bew, ref Module1.beu); }
+    { Module1.RunExitList(ref Module1.__onexitbegin_m, ref Module1.__onexitend_m, ref Module1.__exit_list_size); }
 
     /// <summary>
     /// Runs the functions of an exit list, last first, then frees the list and gives up its use of
@@ -137,7 +137,7 @@ unsafe internal partial class Module1
         { Marshal.FreeHGlobal(new IntPtr(begin));
             encodedBegin = encodedEnd = (delegate*<void>*)Module1.EncodePointer(null);
             size = 0;
-            Module1.dsz(); } }
+            Module1.ReleaseLock(); } }
 
     /// <summary>
     /// A std::string as a string.
