@@ -720,7 +720,7 @@ public unsafe class add_torrent_params : System.IDisposable
         libtorrent.add_torrent_params* allocated = (libtorrent.add_torrent_params*)Module1.@new(328u);
         try
         { if (allocated != null)
-            { created = Module1.dte(allocated, @params); _complete = true; }
+            { created = Module1.CopyAddTorrentParams(allocated, @params); _complete = true; }
             else
             { created = null;
                 _complete = true; } }
@@ -738,16 +738,16 @@ public unsafe class add_torrent_params : System.IDisposable
     /// </summary>
     private void ReleaseParams()
     { libtorrent.add_torrent_params* current = this.params_;
-        if (current != null) { Module1.dtf(current);
+        if (current != null) { Module1.DestroyAddTorrentParams(current);
             Module1.delete((void*)current); } }
 
     public string name
     { get
-        { return Module1.cqf((std.dj*)((byte*)this.params_ + 48)); } }
+        { return Module1.marshal_as((std.dj*)((byte*)this.params_ + 48)); } }
 
     public string save_path
     { get
-        { return Module1.cqf((std.dj*)((byte*)this.params_ + 72)); } }
+        { return Module1.marshal_as((std.dj*)((byte*)this.params_ + 72)); } }
 
     /// <summary>
     /// A null native pointer at +4 yields null.
@@ -762,11 +762,11 @@ public unsafe class add_torrent_params : System.IDisposable
                 libtorrent.torrent_info* created;
                 libtorrent.torrent_info* allocated = (libtorrent.torrent_info*)Module1.@new(296u);
                 try
-                { if (allocated != null) { created = Module1.dty(allocated, (libtorrent.torrent_info*)value.ptr(), 0); _complete = true; } else { created = null; _complete = true; } }
+                { if (allocated != null) { created = Module1.CopyTorrentInfo(allocated, (libtorrent.torrent_info*)value.ptr(), 0); _complete = true; } else { created = null; _complete = true; } }
                 finally
                 { if (!_complete) { Module1.delete((void*)allocated); } }
                 // The copy is handed to the holder at +4.
-                Module1.bky((boost.hb*)((byte*)this.params_ + 4), created); } }
+                Module1.ResetTorrentInfoHolder((boost.hb*)((byte*)this.params_ + 4), created); } }
 
         public byte[] resume_data
     { get

@@ -10,11 +10,11 @@ public unsafe class announce_entry
 
     public string url
     { get
-        { return Module1.cqf((std.dj*)this.entry_); } }
+        { return Module1.marshal_as((std.dj*)this.entry_); } }
 
     public string message
     { get
-        { return Module1.cqf((std.dj*)((byte*)this.entry_ + 48)); } }
+        { return Module1.marshal_as((std.dj*)((byte*)this.entry_ + 48)); } }
 
     public int scrape_incomplete
     { get

@@ -8,7 +8,7 @@ public unsafe class torrent_info : System.IDisposable
         libtorrent.torrent_info* allocated = (libtorrent.torrent_info*)Module1.@new(296u);
         try
         { if (allocated != null)
-            { created = Module1.dty(allocated, info, 0); _complete = true; }
+            { created = Module1.CopyTorrentInfo(allocated, info, 0); _complete = true; }
             else
             { created = null;
                 _complete = true; } }

@@ -40,6 +40,6 @@ unsafe internal partial class Module1
     /// <summary>
     /// Hands the torrent_info to the holder, which keeps it from now on.
     /// </summary>
-    internal static void bky(boost.hb* holder, libtorrent.torrent_info* info)
+    internal static void ResetTorrentInfoHolder(boost.hb* holder, libtorrent.torrent_info* info)
     { *(libtorrent.torrent_info**)holder = info; }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the C++/CLI runtime's start-up code that a mixed-mode lt module carries: the
 // start-up classes of namespace g, the module's start and exit state in Module1, its start stages
 // (InitializeModule), its exit lists' callbacks, its lock object, and msclr's string marshalling
-// (cqf).
+// (marshal_as).
 // Not the maker's code; only what Module1 calls.
 using System;
 using System.Runtime.InteropServices;
@@ -142,7 +142,7 @@ unsafe internal partial class Module1
     /// <summary>
     /// A std::string as a string.
     /// </summary>
-    internal static string cqf(std.dj* str)
+    internal static string marshal_as(std.dj* str)
     { std.bx begin;
         Module1.bmd(str, &begin);
         return new string(*(sbyte**)&begin, 0, (int)Module1.dox(str)); }

@@ -16,17 +16,17 @@ namespace libtorrent
 
 unsafe internal partial class Module1
 {
-    internal static libtorrent.add_torrent_params* dte(libtorrent.add_torrent_params* to, libtorrent.add_torrent_params* from)
+    internal static libtorrent.add_torrent_params* CopyAddTorrentParams(libtorrent.add_torrent_params* to, libtorrent.add_torrent_params* from)
     { *to = *from;
         return to; }
 
     /// <summary>
     /// Destroys the parameters; what the block points at stays the engine's, so nothing is freed.
     /// </summary>
-    internal static void dtf(libtorrent.add_torrent_params* @params)
+    internal static void DestroyAddTorrentParams(libtorrent.add_torrent_params* @params)
     { }
 
-    internal static libtorrent.torrent_info* dty(libtorrent.torrent_info* to, libtorrent.torrent_info* from, int flags)
+    internal static libtorrent.torrent_info* CopyTorrentInfo(libtorrent.torrent_info* to, libtorrent.torrent_info* from, int flags)
     { *to = *from;
         return to; }
 
